@@ -1,0 +1,49 @@
+using System.Collections.Generic;
+using System.Xml.Serialization;
+using System.IO;
+
+namespace velmenex.TrimminGo.Filter {
+    /// <summary>
+    /// Each concrete filter type must be listed here or XmlSerializer cannot write or read it as a
+    /// FilterBase element.
+    /// </summary>
+    [XmlInclude(typeof(TextDrawingFilter))]
+    [XmlInclude(typeof(FilenameDrawingFilter))]
+    [XmlInclude(typeof(LastWriteTimeDrawingFilter))]
+    [XmlInclude(typeof(CreationTimeDrawingFilter))]
+    [XmlInclude(typeof(DateTimeDrawingFilter))]
+    public class FilterCollection : List<FilterBase> {
+
+        /// <summary>
+        /// XMLファイルに保存
+        /// </summary>
+        public void Save(string file) {
+            // An empty collection writes nothing, leaving any previous file untouched, so deleting
+            // all filters is not persisted.
+            if (this.Count > 0) {
+                XmlSerializer serializer = new XmlSerializer(typeof(FilterCollection));
+                using (StreamWriter writer = new StreamWriter(file)) {
+                    serializer.Serialize(writer, this);
+                    writer.Close();
+                }
+            }
+        }
+        /// <summary>
+        /// XMLファイルから読み込む
+        /// </summary>
+        static public FilterCollection Load(string file) {
+            FilterCollection collection = null;
+            // A missing file gives an empty collection; a malformed file throws to the caller.
+            if (File.Exists(file)) {
+                XmlSerializer serializer = new XmlSerializer(typeof(FilterCollection));
+                using (FileStream stream = new FileStream(file, FileMode.Open)) {
+                    collection = (FilterCollection)serializer.Deserialize(stream);
+                    stream.Close();
+                }
+            } else {
+                collection = new FilterCollection();
+            }
+            return collection;
+        }
+    }
+}
