@@ -73,12 +73,11 @@ namespace velmenex.TrimminGo
             // xBox
             // 
             this.xBox.Location = new Point(40, 12);
-            this.xBox.Maximum = new decimal(int.MaxValue);
-            this.xBox.Minimum = new decimal(int.MinValue);
+            this.xBox.Maximum = new decimal(99999);
+            this.xBox.Minimum = new decimal(-99999);
             this.xBox.Name = "xBox";
             this.xBox.Size = new Size(80, 22);
             this.xBox.TabIndex = 0;
-            this.xBox.TextAlign = HorizontalAlignment.Right;
             // 
             // yLabel
             // 
@@ -91,12 +90,11 @@ namespace velmenex.TrimminGo
             // yBox
             // 
             this.yBox.Location = new Point(164, 12);
-            this.yBox.Maximum = new decimal(int.MaxValue);
-            this.yBox.Minimum = new decimal(int.MinValue);
+            this.yBox.Maximum = new decimal(99999);
+            this.yBox.Minimum = new decimal(-99999);
             this.yBox.Name = "yBox";
             this.yBox.Size = new Size(80, 22);
             this.yBox.TabIndex = 1;
-            this.yBox.TextAlign = HorizontalAlignment.Right;
             // 
             // cancel
             // 

@@ -158,13 +158,15 @@ namespace velmenex.TrimminGo
             this.propertyGrid.Dock = DockStyle.Fill;
             this.propertyGrid.Location = new Point(200, 25);
             this.propertyGrid.Name = "propertyGrid";
+            // Without categories: Mono's grid drops a category that holds a property of the same
+            // name, such as 文字列 in TextDrawingFilter.
+            this.propertyGrid.PropertySort = PropertySort.Alphabetical;
             this.propertyGrid.Size = new Size(389, 407);
             this.propertyGrid.TabIndex = 29;
             this.propertyGrid.PropertyValueChanged += new PropertyValueChangedEventHandler(this.propertyGrid_PropertyValueChanged);
             // 
             // panel1
             // 
-            this.panel1.AutoSize = true;
             this.panel1.Controls.Add(this.cancel);
             this.panel1.Controls.Add(this.ok);
             this.panel1.Dock = DockStyle.Bottom;

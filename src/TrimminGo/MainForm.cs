@@ -990,11 +990,12 @@ namespace velmenex.TrimminGo
 			}
 			if (!found)
 			{
-				// If no fixed item matches, the last slot is selected and replaced with an item
-				// holding the current value, e.g. "37%".
-				scaleFactor.SelectedIndex = scaleFactor.Items.Count - 1;
+				// If no fixed item matches, the last slot is replaced with an item holding the
+				// current value, e.g. "37%", and then selected, so that SelectedIndexChanged reads
+				// the new value and not the one the slot held before.
 				//ユーザー定義を更新
 				scaleFactor.Items[scaleFactor.Items.Count - 1] = new ScaleFactor() { Value = Config.ScaleFactor, Text = String.Format("{0}%", Config.ScaleFactor) };
+				scaleFactor.SelectedIndex = scaleFactor.Items.Count - 1;
 			}
 		}
 
