@@ -1,0 +1,96 @@
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Windows.Forms;
+using velmenex.TrimminGo;
+using Xunit;
+
+namespace TrimminGo.Tests
+{
+    public class MainFormTests : ProgramTest
+    {
+        [Fact]
+        public void StartLoadsTheConfigFromTheProgramFolderAndClosingWritesItBack()
+        {
+            new Config { TrimingSize = new Size(123, 45), FileFormat = FileFormat.Png }.Save(ProgramFile("config"));
+
+            var form = Start();
+            Assert.Equal("123", form.Box("trimingSizeWidth").Text);
+            Assert.Equal("45", form.Box("trimingSizeHeight").Text);
+            form.Box("trimingSizeWidth").Text = "77";
+            form.Close();
+
+            var saved = Config.Load(ProgramFile("config"));
+            Assert.Equal(new Size(77, 45), saved.TrimingSize);
+            Assert.Equal(FileFormat.Png, saved.FileFormat);
+        }
+
+        [Fact]
+        public void DroppedImageIsShownAndANonImageLeavesIt()
+        {
+            var image = Picture("a.png", ImageFormat.Png);
+            var text = Path.Combine(TempDir, "b.png");
+            File.WriteAllText(text, "not an image");
+
+            var form = Start();
+            form.Drop(image);
+            Assert.Equal(new Size(200, 100), form.ShownImage.Size);
+            Assert.Equal("TrimminGo! - " + image, form.Text);
+
+            form.Drop(text);
+            Assert.Equal("TrimminGo! - " + image, form.Text);
+            Assert.Equal(Color.Blue.ToArgb(), ((Bitmap)form.ShownImage).GetPixel(150, 10).ToArgb());
+        }
+
+        [Fact]
+        public void ChoosingAScaleShowsTheImageShrunk()
+        {
+            var form = Start();
+            form.Drop(Picture("a.png", ImageFormat.Png));
+            var scale = (ToolStripComboBox)form.Tool("scaleFactor");
+
+            scale.SelectedIndex = scale.Items.IndexOf(System.Array.Find(ScaleFactor.Items, item => item.Value == 50));
+
+            Assert.Equal(50, form.Config.ScaleFactor);
+            Assert.Equal(new Size(100, 50), form.ShownImage.Size);
+        }
+
+        [Fact]
+        public void TypingInTheSizeBoxesChangesTheTrimmingSize()
+        {
+            var form = Start();
+
+            form.Box("trimingSizeWidth").Text = "64";
+            form.Box("trimingSizeHeight").Text = "32";
+
+            Assert.Equal(new Size(64, 32), form.Config.TrimingSize);
+        }
+
+        [Fact]
+        public void ACoordinateFromTheDialogMovesTheFrameAndKeepsTheOldOneInTheHistory()
+        {
+            var form = Start();
+            form.Config.TrimingCoord = new Point(5, 6);
+
+            When<CoordInputForm>(dialog =>
+            {
+                Assert.Equal(new Point(5, 6), dialog.Coord);
+                dialog.Coord = new Point(30, 40);
+                Press(dialog, "ok");
+            });
+            form.Tool("assignCoordToolButton").PerformClick();
+
+            Assert.Equal(new Point(30, 40), form.Config.TrimingCoord);
+            var history = (ToolStripDropDownButton)form.Tool("assignHistoryToolButton");
+            Assert.Equal(new Point(5, 6), (Point)history.DropDownItems[0].Tag);
+
+            form.Key(Keys.Left);
+            form.Key(Keys.Down);
+            Assert.Equal(new Point(29, 41), form.Config.TrimingCoord);
+            Assert.Single(history.DropDownItems);
+
+            history.DropDownItems[0].PerformClick();
+            Assert.Equal(new Point(5, 6), form.Config.TrimingCoord);
+        }
+    }
+}
