@@ -64,7 +64,6 @@ namespace velmenex.TrimminGo
             if (listBox.SelectedIndex >= 0)
             {
                 listBox.Items.RemoveAt(listBox.SelectedIndex);
-                this.propertyGrid.SelectedObject = listBox.SelectedItem;
             }
         }
 
@@ -75,11 +74,9 @@ namespace velmenex.TrimminGo
 
         private void propertyGrid_PropertyValueChanged(object s, PropertyValueChangedEventArgs e)
         {
-            // Setting the item again makes the ListBox redraw its text, such as a changed Text.
-            if (listBox.SelectedIndex >= 0)
-            {
-                listBox.Items[listBox.SelectedIndex] = listBox.SelectedItem;
-            }
+            // The grid shows the selected filter. Setting it again makes the ListBox redraw its
+            // text, such as a changed Text.
+            listBox.Items[listBox.SelectedIndex] = listBox.SelectedItem;
         }
 
         #endregion
