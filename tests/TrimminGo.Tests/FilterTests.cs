@@ -20,8 +20,8 @@ namespace TrimminGo.Tests
 
             When<FilterDialog>(dialog =>
             {
-                var add = (ToolStripDropDownButton)((ToolStrip)dialog.Controls.Find("toolStrip1", true).Single()).Items["addButton"];
-                var list = (ListBox)dialog.Controls.Find("listBox", true).Single();
+                var add = (ToolStripDropDownButton)Find<ToolStrip>(dialog, "toolStrip1").Items["addButton"];
+                var list = Find<ListBox>(dialog, "listBox");
                 Assert.Equal(new[] { "\"old\"" }, list.Items.Cast<object>().Select(item => item.ToString()));
                 foreach (ToolStripItem item in add.DropDownItems)
                 {
@@ -33,7 +33,7 @@ namespace TrimminGo.Tests
                 list.SelectedIndex = 0;
                 Edit<TextDrawingFilter>(dialog, filter => filter.Text = "new");
                 list.SelectedIndex = 1;
-                ((ToolStrip)dialog.Controls.Find("toolStrip1", true).Single()).Items["removeButton"].PerformClick();
+                Find<ToolStrip>(dialog, "toolStrip1").Items["removeButton"].PerformClick();
                 Press(dialog, "ok");
             });
             form.Tool("filterEditButton").PerformClick();
@@ -44,7 +44,7 @@ namespace TrimminGo.Tests
             var kept = form.Filters;
             When<FilterDialog>(dialog =>
             {
-                ((ListBox)dialog.Controls.Find("listBox", true).Single()).SelectedIndex = 0;
+                Find<ListBox>(dialog, "listBox").SelectedIndex = 0;
                 Edit<TextDrawingFilter>(dialog, filter => filter.Text = "cancelled");
                 Press(dialog, "cancel");
             });

@@ -33,8 +33,8 @@ namespace TrimminGo.Tests
 
             When<PresetWindow>(window =>
             {
-                var tools = ((ToolStrip)window.Controls.Find("toolStrip1", true).Single()).Items;
-                var list = (ListBox)window.Controls.Find("listBox", true).Single();
+                var tools = Find<ToolStrip>(window, "toolStrip1").Items;
+                var list = Find<ListBox>(window, "listBox");
                 Name("", "Face");
                 tools["addButton"].PerformClick();
                 Name("", "Body");

@@ -31,7 +31,7 @@ namespace TrimminGo.Tests
 
         public T Control<T>(string name) where T : Control
         {
-            return (T)Controls.Find(name, true).Single();
+            return ProgramTest.Find<T>(this, name);
         }
 
         public ToolStripItem Tool(string name)
@@ -143,7 +143,7 @@ namespace TrimminGo.Tests
         /// </summary>
         protected static void Edit<T>(Form dialog, Action<T> change)
         {
-            var grid = (PropertyGrid)dialog.Controls.Find("propertyGrid", true).Single();
+            var grid = Find<PropertyGrid>(dialog, "propertyGrid");
             change((T)grid.SelectedObject);
             typeof(PropertyGrid).GetMethod("OnPropertyValueChanged", BindingFlags.NonPublic | BindingFlags.Instance)
                 .Invoke(grid, new object[] { new PropertyValueChangedEventArgs(grid.SelectedGridItem, null) });
@@ -151,7 +151,15 @@ namespace TrimminGo.Tests
 
         protected static void Press(Form form, string buttonName)
         {
-            ((Button)form.Controls.Find(buttonName, true).Single()).PerformClick();
+            Find<Button>(form, buttonName).PerformClick();
+        }
+
+        /// <summary>
+        /// The control of the window that has the name, as the designer code names it.
+        /// </summary>
+        public static T Find<T>(Control window, string name) where T : Control
+        {
+            return (T)window.Controls.Find(name, true).Single();
         }
     }
 }

@@ -40,7 +40,7 @@ namespace TrimminGo.Tests
             Size confirmed = Size.Empty;
             When<ConfirmDialog>(dialog =>
             {
-                confirmed = dialog.Controls.Find("pictureBox", true).OfType<PictureBox>().Single().Image.Size;
+                confirmed = Find<PictureBox>(dialog, "pictureBox").Image.Size;
                 SaveAs(output);
                 Press(dialog, "ok");
             });
