@@ -680,7 +680,8 @@ namespace velmenex.TrimminGo
 				}
 				else
 				{
-					pictureBox.Image = currentImage;
+					// A 32-bit copy, because libgdiplus does not draw 24-bit images (JPEG) in a PictureBox.
+					pictureBox.Image = new Bitmap(currentImage);
 				}
 			}
 		}
@@ -752,9 +753,9 @@ namespace velmenex.TrimminGo
 
 				//saveDialog で使うファイルの種類
 				FileFormat ff;
-				// Auto uses the format reported by the displayed bitmap's RawFormat.
+				// Auto uses the format of the loaded file, not of the displayed (possibly scaled) bitmap.
 				if (this.Config.FileFormat == FileFormat.Auto)
-					ff = FileFormatUtil.GetFileFormat(srcImage.RawFormat);
+					ff = FileFormatUtil.GetFileFormat(currentImage.RawFormat);
 				else
 					ff = this.Config.FileFormat;
 				saveFileDialog1.DefaultExt = FileFormatUtil.GetDefaultExtenstion(ff);
@@ -795,10 +796,8 @@ namespace velmenex.TrimminGo
 					}
 				}
 
-				// The entry records Config.TrimingCoord as it stands before line 799 updates it,
-				// so the history gets the coordinate being replaced, not the new value.
-				ToolStripMenuItem item = new ToolStripMenuItem(String.Format("(X:{0:0}, Y:{1:0})", this.Config.TrimingCoord.X, this.Config.TrimingCoord.Y));
-				item.Tag = this.Config.TrimingCoord;
+				ToolStripMenuItem item = new ToolStripMenuItem(String.Format("(X:{0:0}, Y:{1:0})", value.X, value.Y));
+				item.Tag = value;
 				item.Click += (o, e) => this.setTrimingCoord((Point)((ToolStripItem)o).Tag, true);
 				// The context menu keeps the newest entry on top, while the toolbar drop-down
 				// appends, so its newest entry is at the bottom.

@@ -31,16 +31,11 @@ namespace velmenex.TrimminGo
 
         public static void Save ()
         {
-            // An empty list is never written, so deleting every preset leaves the previous file
-            // untouched and they return on next start.
-            if (DefinedItems.Count > 0)
+            XmlSerializer xs = new XmlSerializer (typeof (List<Preset>));
+            using (StreamWriter sw = new StreamWriter (FILE_NAME))
             {
-                XmlSerializer xs = new XmlSerializer (typeof (List<Preset>));
-                using (StreamWriter sw = new StreamWriter (FILE_NAME))
-                {
-                    xs.Serialize (sw, DefinedItems);
-                    sw.Close ();
-                }
+                xs.Serialize (sw, DefinedItems);
+                sw.Close ();
             }
         }
 

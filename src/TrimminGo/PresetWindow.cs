@@ -246,7 +246,6 @@ namespace velmenex.TrimminGo
             // 
             // panel1
             // 
-            this.panel1.AutoSize = true;
             this.panel1.Controls.Add(this.cancel);
             this.panel1.Controls.Add(this.ok);
             this.panel1.Dock = DockStyle.Bottom;

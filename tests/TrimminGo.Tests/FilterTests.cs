@@ -54,6 +54,23 @@ namespace TrimminGo.Tests
         }
 
         [Fact]
+        public void RemovingTheLastFilterIsKept()
+        {
+            new FilterCollection { new TextDrawingFilter { Text = "old" } }.Save(ProgramFile("filters"));
+            var form = Start();
+            When<FilterDialog>(dialog =>
+            {
+                Find<ListBox>(dialog, "listBox").SelectedIndex = 0;
+                Find<ToolStrip>(dialog, "toolStrip1").Items["removeButton"].PerformClick();
+                Press(dialog, "ok");
+            });
+            form.Tool("filterEditButton").PerformClick();
+            form.Close();
+
+            Assert.Empty(FilterCollection.Load(ProgramFile("filters")));
+        }
+
+        [Fact]
         public void SavedFiltersLoadWithTheirTypesAndSettings()
         {
             var file = Path.Combine(TempDir, "f.filters");
@@ -116,15 +133,15 @@ namespace TrimminGo.Tests
         {
             var path = Path.Combine(TempDir, "a.txt");
             File.WriteAllText(path, "");
-            File.SetLastWriteTime(path, new DateTime(2001, 2, 3, 4, 5, 0));
+            File.SetLastWriteTime(path, new DateTime(2001, 2, 3, 16, 5, 0));
             var file = new FileInfo(path);
 
             using (var image = new Bitmap(10, 10))
             using (var g = Graphics.FromImage(image))
             {
-                var written = new LastWriteTimeDrawingFilter { Format = "yyyy-MM-dd HH:mm" };
+                var written = new LastWriteTimeDrawingFilter();
                 written.Filter(g, image.Size, file);
-                Assert.Equal("2001-02-03 04:05", written.Text);
+                Assert.Equal("2001/02/03 16:05", written.Text);
 
                 var created = new CreationTimeDrawingFilter { Format = "yyyy-MM-dd HH:mm:ss" };
                 created.Filter(g, image.Size, file);

@@ -1,6 +1,7 @@
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using velmenex.TrimminGo;
 using Xunit;
@@ -67,30 +68,32 @@ namespace TrimminGo.Tests
         }
 
         [Fact]
-        public void ACoordinateFromTheDialogMovesTheFrameAndKeepsTheOldOneInTheHistory()
+        public void CoordinatesFromTheDialogMoveTheFrameAndEachIsKeptOnceInTheHistory()
         {
             var form = Start();
             form.Config.TrimingCoord = new Point(5, 6);
-
-            When<CoordInputForm>(dialog =>
+            foreach (var coord in new[] { new Point(0, 0), new Point(100, 50), new Point(0, 0) })
             {
-                Assert.Equal(new Point(5, 6), dialog.Coord);
-                dialog.Coord = new Point(30, 40);
-                Press(dialog, "ok");
-            });
-            form.Tool("assignCoordToolButton").PerformClick();
+                When<CoordInputForm>(dialog =>
+                {
+                    Assert.Equal(form.Config.TrimingCoord, dialog.Coord);
+                    dialog.Coord = coord;
+                    Press(dialog, "ok");
+                });
+                form.Tool("assignCoordToolButton").PerformClick();
+            }
 
-            Assert.Equal(new Point(30, 40), form.Config.TrimingCoord);
-            var history = (ToolStripDropDownButton)form.Tool("assignHistoryToolButton");
-            Assert.Equal(new Point(5, 6), (Point)history.DropDownItems[0].Tag);
+            Assert.Equal(new Point(0, 0), form.Config.TrimingCoord);
+            var history = ((ToolStripDropDownButton)form.Tool("assignHistoryToolButton")).DropDownItems;
+            Assert.Equal(new[] { "(X:100, Y:50)", "(X:0, Y:0)" }, history.Cast<ToolStripItem>().Select(item => item.Text));
 
-            form.Key(Keys.Left);
+            form.Key(Keys.Right);
             form.Key(Keys.Down);
-            Assert.Equal(new Point(29, 41), form.Config.TrimingCoord);
-            Assert.Single(history.DropDownItems);
+            Assert.Equal(new Point(1, 1), form.Config.TrimingCoord);
+            Assert.Equal(2, history.Count);
 
-            history.DropDownItems[0].PerformClick();
-            Assert.Equal(new Point(5, 6), form.Config.TrimingCoord);
+            history[0].PerformClick();
+            Assert.Equal(new Point(100, 50), form.Config.TrimingCoord);
         }
     }
 }

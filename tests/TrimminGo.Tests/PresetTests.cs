@@ -68,11 +68,35 @@ namespace TrimminGo.Tests
             Assert.Equal(new Point(10, 20), form.Config.TrimingCoord);
 
             form.Close();
+            var kept = Kept();
+            Assert.Equal(new[] { "Body", "Head" }, kept.Select(p => p.Name));
+            Assert.Equal(new Point(10, 20), kept[1].Coord);
+        }
+
+        [Fact]
+        public void RemovingTheLastPresetIsKept()
+        {
+            Preset.DefinedItems.Clear();
+            Preset.DefinedItems.Add(new Preset { Name = "Old" });
+            Preset.Save();
+            var form = Start();
+            When<PresetWindow>(window =>
+            {
+                Find<ListBox>(window, "listBox").SelectedIndex = 0;
+                Find<ToolStrip>(window, "toolStrip1").Items["removeButton"].PerformClick();
+                Press(window, "ok");
+            });
+            ((ToolStripDropDownButton)form.Tool("assignPresetToolButton")).DropDownItems["presetEditToolButton"].PerformClick();
+            form.Close();
+
+            Assert.Empty(Kept());
+        }
+
+        static List<Preset> Kept()
+        {
             using (var file = File.OpenRead(ProgramFile("preset")))
             {
-                var kept = (List<Preset>)new XmlSerializer(typeof(List<Preset>)).Deserialize(file);
-                Assert.Equal(new[] { "Body", "Head" }, kept.Select(p => p.Name));
-                Assert.Equal(new Point(10, 20), kept[1].Coord);
+                return (List<Preset>)new XmlSerializer(typeof(List<Preset>)).Deserialize(file);
             }
         }
     }

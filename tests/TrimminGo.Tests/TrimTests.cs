@@ -59,6 +59,25 @@ namespace TrimminGo.Tests
         }
 
         [Fact]
+        public void AutoSavesInTheFormatOfTheFileAlsoWhenScaled()
+        {
+            var form = StartWith(ImageFormat.Png, new Point(0, 0));
+            form.Config.FileFormat = FileFormat.Auto;
+            var scale = (ToolStripComboBox)form.Tool("scaleFactor");
+            scale.SelectedIndex = scale.Items.IndexOf(System.Array.Find(ScaleFactor.Items, item => item.Value == 50));
+            var output = Path.Combine(TempDir, "out");
+            When<ConfirmDialog>(dialog =>
+            {
+                SaveAs(output);
+                Press(dialog, "ok");
+            });
+
+            form.Tool("toolStripButton1").PerformClick();
+
+            Assert.True(File.Exists(output + ".png"));
+        }
+
+        [Fact]
         public void AnAreaOutsideTheImageOrACancelledConfirmationSavesNothing()
         {
             var form = StartWith(ImageFormat.Png, new Point(160, 0));

@@ -17,7 +17,7 @@ namespace velmenex.TrimminGo.Filter
             : base()
         {
             //デフォルト値
-            this.Format = "yyyy/MM/dd hh:mm";
+            this.Format = "yyyy/MM/dd HH:mm";
         }
 
         /// <summary>
@@ -37,7 +37,7 @@ namespace velmenex.TrimminGo.Filter
         /// 日時の書式指定文字列を取得または設定します。
         /// </summary>
         [Category("日時")]
-        [Description("日時の書式指定文字列を指定します（年：yyyy、月：MM、日：dd、hh、分：mm など。詳細は\"カスタム DateTime 書式指定文字列\"で検索）")]
+        [Description("日時の書式指定文字列を指定します（年：yyyy、月：MM、日：dd、時：HH、分：mm など。詳細は\"カスタム DateTime 書式指定文字列\"で検索）")]
         [PropertyDisplayName("フォーマット")]
         public string Format { get; set; }
     }
@@ -56,7 +56,7 @@ namespace velmenex.TrimminGo.Filter
         public override void Filter(System.Drawing.Graphics g, System.Drawing.Size imageSize, FileInfo fileInfo)
         {
             // Regenerated on each call, so any earlier Text is overwritten. fileInfo must not be
-            // null. Here hh is the 12-hour hour, and a null Format gives the general date format.
+            // null. A null Format gives the general date format.
             this.Text = fileInfo.CreationTime.ToString(this.Format);
 
             //対象文字列を生成したら基底クラスの処理をさせる

@@ -18,14 +18,10 @@ namespace velmenex.TrimminGo.Filter {
         /// XMLファイルに保存
         /// </summary>
         public void Save(string file) {
-            // An empty collection writes nothing, leaving any previous file untouched, so deleting
-            // all filters is not persisted.
-            if (this.Count > 0) {
-                XmlSerializer serializer = new XmlSerializer(typeof(FilterCollection));
-                using (StreamWriter writer = new StreamWriter(file)) {
-                    serializer.Serialize(writer, this);
-                    writer.Close();
-                }
+            XmlSerializer serializer = new XmlSerializer(typeof(FilterCollection));
+            using (StreamWriter writer = new StreamWriter(file)) {
+                serializer.Serialize(writer, this);
+                writer.Close();
             }
         }
         /// <summary>
