@@ -171,13 +171,16 @@ namespace velmenex.TrimminGo {
         /// ファイルから読み込む
         /// </summary>
         static public Config Load(string file) {
-            // A missing file yields defaults; a malformed file throws from Deserialize to the
-            // caller.
+            // A missing or malformed file (e.g. cut off by an interrupted save) yields defaults.
             Config conf = null;
             if (File.Exists(file)) {
                 XmlSerializer serializer = new XmlSerializer(typeof(Config));
                 using (FileStream stream = new FileStream(file, FileMode.Open)) {
-                    conf = (Config)serializer.Deserialize(stream);
+                    try {
+                        conf = (Config)serializer.Deserialize(stream);
+                    } catch (System.InvalidOperationException) {
+                        conf = new Config();
+                    }
                     stream.Close();
                 }
             } else {

@@ -666,6 +666,9 @@ namespace velmenex.TrimminGo
 			if(currentImage != null)
 			{
 				pictureBox.Visible = true;
+				// The shown image is always a copy of currentImage, so the previous one is released.
+				if (pictureBox.Image != null)
+					pictureBox.Image.Dispose();
 
 				//縮小
 				if (this.Config.ScaleFactor < 100 && this.Config.ScaleFactor > 0)
@@ -914,6 +917,7 @@ namespace velmenex.TrimminGo
 
 					g.FillRegion(sBrush, region);
 					g.DrawRectangle(sPen, rect);
+					region.Dispose();
 				}
 			}
 		}
@@ -1055,11 +1059,13 @@ namespace velmenex.TrimminGo
 
 		private void doAssginCoord()
 		{
-			CoordInputForm dialog = new CoordInputForm();
-			dialog.Coord = this.Config.TrimingCoord;
-			if (dialog.ShowDialog() == DialogResult.OK)
+			using (CoordInputForm dialog = new CoordInputForm())
 			{
-				this.setTrimingCoord(dialog.Coord,true);
+				dialog.Coord = this.Config.TrimingCoord;
+				if (dialog.ShowDialog() == DialogResult.OK)
+				{
+					this.setTrimingCoord(dialog.Coord,true);
+				}
 			}
 		}
 

@@ -41,8 +41,8 @@ namespace velmenex.TrimminGo
 
         static Preset ()
         {
-            // Runs once on first use of the class; a malformed file makes Deserialize throw here,
-            // failing the type initializer.
+            // Runs once on first use of the class; a malformed file (e.g. cut off by an
+            // interrupted save) starts an empty list, as a missing file does.
             FILE_NAME = Application.StartupPath + "\\TrimminGo.preset";
 
             if (File.Exists (FILE_NAME))
@@ -50,7 +50,14 @@ namespace velmenex.TrimminGo
                 XmlSerializer xs = new XmlSerializer (typeof (List<Preset>));
                 using (FileStream fs = new FileStream (Preset.FILE_NAME, FileMode.Open))
                 {
-                    DefinedItems = (List<Preset>)xs.Deserialize (fs);
+                    try
+                    {
+                        DefinedItems = (List<Preset>)xs.Deserialize (fs);
+                    }
+                    catch (System.InvalidOperationException)
+                    {
+                        DefinedItems = new List<Preset> ();
+                    }
                     fs.Close ();
                 }
             }

@@ -27,6 +27,27 @@ namespace TrimminGo.Tests
         }
 
         [Fact]
+        public void FilesCutOffByAnInterruptedSaveStartEmptyAndAreWrittenAnew()
+        {
+            foreach (var extension in new[] { "config", "preset", "filters" })
+            {
+                File.WriteAllText(ProgramFile(extension), "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<Arr");
+            }
+            // Preset reads its file once per process, as at a start.
+            typeof(Preset).TypeInitializer.Invoke(null, null);
+
+            var form = Start();
+            Assert.Equal("150", form.Box("trimingSizeWidth").Text);
+            Assert.Empty(Preset.DefinedItems);
+            Assert.Empty(form.Filters);
+            form.Close();
+
+            Assert.Equal(new Size(150, 150), Config.Load(ProgramFile("config")).TrimingSize);
+            Assert.Contains("<ArrayOfPreset", File.ReadAllText(ProgramFile("preset")));
+            Assert.Contains("<ArrayOfFilterBase", File.ReadAllText(ProgramFile("filters")));
+        }
+
+        [Fact]
         public void DroppedImageIsShownAndANonImageLeavesIt()
         {
             var image = Picture("a.png", ImageFormat.Png);

@@ -69,7 +69,7 @@ namespace velmenex.TrimminGo.Filter {
                     // groups "a","b" turn "{0}-{1}" into "a-b". The loop also reads Groups[Count],
                     // which is past the last group and gives an empty Value.
                     for (int i = 1; i <= match.Groups.Count; i++) {
-                        result = Regex.Replace(result, @"\{" + (i - 1) + @"\}", match.Groups[i].Value);
+                        result = Regex.Replace(result, @"\{" + (i - 1) + @"\}", match.Groups[i].Value.Replace("$", "$$"));
                     }
                 }
                 // If no placeholder was replaced (no match, or no placeholders), the literal

@@ -29,11 +29,16 @@ namespace velmenex.TrimminGo.Filter {
         /// </summary>
         static public FilterCollection Load(string file) {
             FilterCollection collection = null;
-            // A missing file gives an empty collection; a malformed file throws to the caller.
+            // A missing or malformed file (e.g. cut off by an interrupted save) gives an empty
+            // collection.
             if (File.Exists(file)) {
                 XmlSerializer serializer = new XmlSerializer(typeof(FilterCollection));
                 using (FileStream stream = new FileStream(file, FileMode.Open)) {
-                    collection = (FilterCollection)serializer.Deserialize(stream);
+                    try {
+                        collection = (FilterCollection)serializer.Deserialize(stream);
+                    } catch (System.InvalidOperationException) {
+                        collection = new FilterCollection();
+                    }
                     stream.Close();
                 }
             } else {

@@ -275,6 +275,7 @@ namespace velmenex.TrimminGo.Filter
                 //文字列を描く
                 g.DrawString(this.Text, this.Font, b, r, f);
             }
+            f.Dispose();
 
             //設定を戻しておく
             g.TextRenderingHint = originalTTR;
