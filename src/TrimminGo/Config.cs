@@ -28,11 +28,9 @@ namespace velmenex.TrimminGo {
         public void Initialize() {
             var cconv = new ColorConverter();
             maskColor = Color.White;
-            maskColor2 = (string)cconv.ConvertToString(maskColor);
+            maskColor2 = cconv.ConvertToString(maskColor);
             frameColor = Color.White;
-            // This converts maskColor rather than frameColor; the result matches only because both
-            // defaults are White.
-            frameColor2 = (string)cconv.ConvertToString(maskColor);
+            frameColor2 = cconv.ConvertToString(frameColor);
             MaskAlpha = 128;
             TrimingSize = new Size(150, 150);
             FileFormat = FileFormat.Auto;
@@ -93,7 +91,7 @@ namespace velmenex.TrimminGo {
             set {
                 maskColor = value;
                 var converter = new ColorConverter();
-                maskColor2 = (string)converter.ConvertToString(maskColor);
+                maskColor2 = converter.ConvertToString(maskColor);
             }
         }
         /// <summary>
@@ -122,7 +120,7 @@ namespace velmenex.TrimminGo {
             set {
                 frameColor = value;
                 var converter = new ColorConverter();
-                frameColor2 = (string)converter.ConvertToString(frameColor);
+                frameColor2 = converter.ConvertToString(frameColor);
             }
         }
         [Browsable(false)]
