@@ -22,19 +22,18 @@ namespace velmenex.TrimminGo
         static FileFormatUtil()
         {
             //FileFormat列挙型の表示用名前を配列にコピー
-            var _TmpTexts = new List<string>();
+            var displayNames = new List<string>();
             foreach (var m in typeof(FileFormat).GetMembers())
             {
-                var show = m.GetCustomAttributes(typeof(EnumDisplayNameAttribute), false);
+                var attributes = m.GetCustomAttributes(typeof(EnumDisplayNameAttribute), false);
                 // Only members carrying the attribute are collected. The table is correct only if
                 // they come in the order of their values, starting at zero.
-                if (show.Length > 0)
+                if (attributes.Length > 0)
                 {
-                    var Name = show[0] as EnumDisplayNameAttribute;
-                    _TmpTexts.Add(Name.Name);
+                    displayNames.Add(((EnumDisplayNameAttribute)attributes[0]).Name);
                 }
             }
-            texts = _TmpTexts.ToArray();
+            texts = displayNames.ToArray();
         }
 
         /// <summary>

@@ -32,8 +32,7 @@ namespace velmenex.Util
             {
                 // Subclasses that override GetName can vary the name by culture; this class
                 // returns the same string for every culture.
-                CultureInfo currentCulture = CultureInfo.CurrentCulture;
-                return GetName(currentCulture);
+                return GetName(CultureInfo.CurrentCulture);
             }
         }
 

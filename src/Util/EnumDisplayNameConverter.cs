@@ -132,9 +132,7 @@ namespace velmenex.Util
             {
                 return null;
             }
-            Type attributeType = typeof(EnumDisplayNameAttribute);
-            var customAttribute = Attribute.GetCustomAttribute(field, attributeType);
-            EnumDisplayNameAttribute attribute = customAttribute as EnumDisplayNameAttribute;
+            var attribute = Attribute.GetCustomAttribute(field, typeof(EnumDisplayNameAttribute)) as EnumDisplayNameAttribute;
             if (attribute != null)
             {
                 return attribute.GetName(culture);

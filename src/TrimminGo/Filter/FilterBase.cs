@@ -49,8 +49,7 @@ namespace velmenex.TrimminGo.Filter
         {
             // Shallow copy. Reference-typed members of subclasses, such as a Font, stay shared
             // between the original and the copy.
-            FilterBase newObj = (FilterBase)this.MemberwiseClone();
-            return newObj;
+            return (FilterBase)this.MemberwiseClone();
         }
     }
 }
