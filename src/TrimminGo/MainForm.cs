@@ -692,9 +692,7 @@ namespace velmenex.TrimminGo
 		private void doTrim()
 		{
 			//トリミング範囲の計算
-			Point coord = this.Config.TrimingCoord;
-			Rectangle destRect;
-			destRect = new Rectangle(coord.X, this.Config.TrimingCoord.Y, this.Config.TrimingSize.Width, this.Config.TrimingSize.Height);
+			Rectangle destRect = new Rectangle(this.Config.TrimingCoord, this.Config.TrimingSize);
 
 			// The crop is taken from the displayed image, so at scales below 100 the coordinates
 			// and size are in scaled-preview pixels.
@@ -1075,7 +1073,7 @@ namespace velmenex.TrimminGo
 			if (value)
 			{
 				// The context menu is removed in free mode so that a right click cancels the
-				// selection at line 864 instead of opening the menu.
+				// selection in pictureBox_MouseClick instead of opening the menu.
 				pictureBox.ContextMenuStrip = null;
 			}
 			else
