@@ -6,11 +6,11 @@ namespace velmenex.Util {
     /// PropertyDisplayNameAttribute と SortIndexAttribute を反映するプロパティ記述子
     /// </summary>
     public class PropertyDisplayPropertyDescriptor : PropertyDescriptor {
-        private PropertyDescriptor oneProperty;
+        private PropertyDescriptor wrappedProperty;
 
         public PropertyDisplayPropertyDescriptor(PropertyDescriptor desc)
             : base(desc) {
-            oneProperty = desc;
+            wrappedProperty = desc;
             var sortIndex = desc.Attributes[typeof(SortIndexAttribute)] as SortIndexAttribute;
             SortIndex = (sortIndex != null) ? sortIndex.SortIndex : 0;
         }
@@ -19,41 +19,41 @@ namespace velmenex.Util {
 
         public override string DisplayName {
             get {
-                var attr = oneProperty.Attributes[typeof(PropertyDisplayNameAttribute)] as PropertyDisplayNameAttribute;
-                return (attr != null) ? attr.PropertyDisplayName : oneProperty.DisplayName;
+                var attr = wrappedProperty.Attributes[typeof(PropertyDisplayNameAttribute)] as PropertyDisplayNameAttribute;
+                return (attr != null) ? attr.PropertyDisplayName : wrappedProperty.DisplayName;
             }
         }
 
         public override Type ComponentType {
-            get { return oneProperty.ComponentType; }
+            get { return wrappedProperty.ComponentType; }
         }
 
         public override bool IsReadOnly {
-            get { return oneProperty.IsReadOnly; }
+            get { return wrappedProperty.IsReadOnly; }
         }
 
         public override Type PropertyType {
-            get { return oneProperty.PropertyType; }
+            get { return wrappedProperty.PropertyType; }
         }
 
         public override bool CanResetValue(object component) {
-            return oneProperty.CanResetValue(component);
+            return wrappedProperty.CanResetValue(component);
         }
 
         public override object GetValue(object component) {
-            return oneProperty.GetValue(component);
+            return wrappedProperty.GetValue(component);
         }
 
         public override void ResetValue(object component) {
-            oneProperty.ResetValue(component);
+            wrappedProperty.ResetValue(component);
         }
 
         public override void SetValue(object component, object value) {
-            oneProperty.SetValue(component, value);
+            wrappedProperty.SetValue(component, value);
         }
 
         public override bool ShouldSerializeValue(object component) {
-            return oneProperty.ShouldSerializeValue(component);
+            return wrappedProperty.ShouldSerializeValue(component);
         }
     }
 }

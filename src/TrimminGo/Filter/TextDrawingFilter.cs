@@ -257,10 +257,10 @@ namespace velmenex.TrimminGo.Filter
             r.Inflate(-Margin.Width, -Margin.Height);
 
             //スムージングモードを記憶しておく
-            var originalTTR = g.TextRenderingHint;
+            var originalTextRenderingHint = g.TextRenderingHint;
             // The same Graphics may be used for more drawing after this filter, so both settings
             // are restored at the end.
-            var originalPOM = g.PixelOffsetMode;
+            var originalPixelOffsetMode = g.PixelOffsetMode;
 
             if (this.AntiAliasing)
             {
@@ -278,10 +278,10 @@ namespace velmenex.TrimminGo.Filter
             f.Dispose();
 
             //設定を戻しておく
-            g.TextRenderingHint = originalTTR;
+            g.TextRenderingHint = originalTextRenderingHint;
             // Restored even when AntiAliasing is off, where it merely rewrites the unchanged
             // values.
-            g.PixelOffsetMode = originalPOM;
+            g.PixelOffsetMode = originalPixelOffsetMode;
         }
 
         /// <summary>
